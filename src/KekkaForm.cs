@@ -3,7 +3,6 @@ using System.Data;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Forms.ComponentModel.Com2Interop;
 using Microsoft.Win32;			// Registoryアクセスのため
 
 namespace keisanWM
