@@ -115,8 +115,7 @@ namespace keisanWM
 					// Only "+" and "-" get a computed answer; any other mark leaves the answer
 					// column blank.
 					if (MainForm.Dat[i].mark == "+") {
-						int x = MainForm.Dat[i].x1 + MainForm.Dat[i].x2;
-						s = x.ToString();
+						s = (MainForm.Dat[i].x1 + MainForm.Dat[i].x2).ToString();
 					}
 					else if (MainForm.Dat[i].mark == "-") {
 						// No clamping is done, so 3 and 5 with "-" shows -2.
