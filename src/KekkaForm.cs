@@ -143,11 +143,10 @@ namespace keisanWM
 		private void KekkaForm_Closed(object sender, System.EventArgs e)
 		{
 			// レジストリにカラム幅を保存する
-			RegistryKey regkey = Registry.CurrentUser;
 			// CreateSubKey opens the key when it exists, so widths are overwritten on every close.
 			// Registry key names ignore case, so "software" reaches the same key that Load reads
 			// as "Software".
-			regkey = regkey.CreateSubKey(@"software\dalrolix\keisan");
+			RegistryKey regkey = Registry.CurrentUser.CreateSubKey(@"software\dalrolix\keisan");
 			// Widths are stored as strings because Load casts each value to string before parsing
 			// it.
 			regkey.SetValue("kekkaW-t1", columnHeader1.Width.ToString());
